@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class GameData : MonoBehaviour {
+
+	public GameData(){
+	}
+
+	void Start () {
+	}
+
+	void Update () {
+	}
+}
