@@ -4,7 +4,6 @@ using System;
 using UnityEngine.SocialPlatforms;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
-using GooglePlayGames.BasicApi.SavedGame;
 
 public class OnlineScoreHandler : MonoBehaviour {
 
