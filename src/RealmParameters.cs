@@ -56,7 +56,7 @@ public class RealmParameters : MonoBehaviour {
 
 	static RealmParametersObject.Parameters GetLevelInstance(){
 		RealmParametersObject currentRealmParameters = GetCurrentRealmParameters();
-		int levelNumber = (PlayerPrefs.GetInt("Level To Play") <= currentRealmParameters.levels.Length-1) ? PlayerPrefs.GetInt("Level To Play")-1 : 0;
+		int levelNumber = (PlayerPrefs.GetInt("Level To Play") >= 1 && PlayerPrefs.GetInt("Level To Play") <= currentRealmParameters.levels.Length) ? PlayerPrefs.GetInt("Level To Play")-1 : 0;
 
 		return currentRealmParameters.levels[levelNumber];
 	}

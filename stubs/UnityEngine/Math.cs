@@ -201,6 +201,7 @@ namespace UnityEngine
     {
         public Keyframe[] keys;
 
+        public AnimationCurve() : this(new Keyframe[0]) { }
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
 
         public int length { get { return keys.Length; } }
