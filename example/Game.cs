@@ -53,6 +53,8 @@ public static class Game
         Host.Scene("Levels", BuildLevels);
         Host.Scene("Niveau Transition", BuildTransition);
         for (int n = 1; n <= 3; n++) Host.Scene("Niveau " + n, BuildLevel);
+        Host.Scene("Endless", BuildEndless);
+        RealmParameters.currentRealmID = RealmParameters.GREEN_TRAINING;
     }
 
     static RealmParametersObject Realm(params RealmParametersObject.Parameters[] levels)
@@ -296,6 +298,146 @@ public static class Game
         Close();
     }
 
+    /// <summary>
+    /// The endless scene (realm 1): combo, boss and bonus phases, new wastes, the cat, decor changes,
+    /// greying and music.
+    /// </summary>
+    static void BuildEndless()
+    {
+        Open();
+        GameObject events = Root("Game Events");
+        Add<GameEvents>(events);
+        Add<TimeManager>(events);
+        ScoreManager scoreManager = Add<ScoreManager>(events);
+        Add<Camera>(Root("Main Camera")).orthographicSize = CameraAspectRatio.basicCameraSize;
+
+        GameObject canvas = Root("Canvas");
+        MakeImagesGrey gaugeGrey = Add<MakeImagesGrey>(Child(canvas, "Throw Gauge"));
+        gaugeGrey.imagesToChange = new[] { Picture(gaugeGrey.gameObject, "Gauge Frame"), Picture(gaugeGrey.gameObject, "Gauge Fill") };
+        gaugeGrey.imagesToChange[1].color = Color.green;
+        gaugeGrey.greyTone = Color.grey;
+        Add<SortingGaugeToggle>(gaugeGrey.gameObject)._makeImagesGrey = gaugeGrey;
+        ComboSystem combo = Add<ComboSystem>(Child(canvas, "Combo"));
+        combo.comboMessageText = Label(combo.gameObject, "Combo Message");
+        combo.comboCountText = Label(combo.gameObject, "Combo Count");
+        combo.comboMultiText = Label(combo.gameObject, "Combo Multi");
+        combo.comboMessages = new[] { "Good!", "Great!", "Awesome!" };
+        combo.burstEffect = Add<ParticleSystem>(combo.gameObject);
+        combo.burstSound = Add<AudioSource>(combo.gameObject);
+        SortingScore score = Add<SortingScore>(Child(canvas, "Score"));
+        score.sortingCount = Label(score.gameObject, "Bonus");
+        score.totalScoreCount = Label(score.gameObject, "Total");
+        score.refreshRate = 0.1f;
+        score.pointsAdditionEffect = Interpolation(score.gameObject, score.sortingCount, score.totalScoreCount);
+
+        GameObject hearts = Root("Life Gauge");
+        hearts.transform.position = new Vector3(0, 4.5f, 0);
+        LifeManager life = Add<LifeManager>(hearts);
+        life.lifeGauge = hearts;
+        life.heartPrefab = Host.Prefab("Heart");
+        Add<SpriteRenderer>(life.heartPrefab).color = Color.red;
+        life.lifeNumber = 3;
+        life.spaceBetweenHearts = 0.8f;
+        MakeSpriteRenderersGrey heartsGrey = Add<MakeSpriteRenderersGrey>(hearts);
+        heartsGrey.greyTone = Color.grey;
+        LifeGaugeToggle heartsToggle = Add<LifeGaugeToggle>(hearts);
+        heartsToggle._makeSpriteRenderersGrey = heartsGrey;
+        heartsToggle._lifeManager = life;
+
+        GameObject bonusTime = Root("Bonus Time");
+        Add<SpriteRenderer>(bonusTime);
+        BonusTimeToggler bonus = Add<BonusTimeToggler>(bonusTime);
+        bonus.opacity = Curve(0, 0, 0.25f, 1, 0.5f, 0, 0.75f, 1, 1, 0, 100, 0);
+        bonus.bonusColor = Color.white;
+
+        Bounce thrower = Add<Bounce>(Root("Thrower"));
+        thrower.transform.position = new Vector3(0, 3, 0);
+        thrower.bounceCurve = Curve(0, 0, 0.25f, 1, 0.5f, 0);
+        CatInTrashHandler cat = Add<CatInTrashHandler>(Root("Cat"));
+        cat.transform.position = new Vector3(3, -3, 0);
+        cat.catPrefab = Host.Prefab("Cat");
+        Add<CatInTrashBehaviour>(cat.catPrefab);
+        Add<BoxCollider2D>(cat.catPrefab);
+        cat.catShowCurve = Curve(0, 0, 0.3f, 1.5f, 0.7f, 1.5f, 1, 0);
+        cat.showLength = 2;
+        cat.showProbability = 4;
+        cat.catMew = Add<AudioSource>(cat.gameObject);
+        cat._sortingScore = score;
+        cat.pointsAdditionEffect = Interpolation(cat.gameObject, Label(canvas, "Cat Points"), score.totalScoreCount);
+
+        GameObject wastesContainer = Root("Wastes");
+        GameObject generatorObject = Root("Waste Generator");
+        generatorObject.transform.position = new Vector3(0, 3, 0);
+        WasteGenerator generator = Add<WasteGenerator>(generatorObject);
+        generator.wasteContainer = wastesContainer.transform;
+        generator.bounce = thrower;
+        generator._catInTrashHandler = cat;
+        ThrowRateAccelerationInfinite rate = Add<ThrowRateAccelerationInfinite>(generatorObject);
+        rate.generator = generator;
+        rate.bossPhaseLength = 8;
+        rate.bonusPhaseLength = 4;
+        rate.stepModifier = 0.1f;
+        rate.subStepModifier = 0.5f;
+        rate.bossModifier = 0.3f;
+        rate.accelerationLimit = 3;
+
+        Targets();
+        CreateTrashGroupInfinite group = Add<CreateTrashGroupInfinite>(Root("Trashes"));
+        BinPrefabs(out group.individualTrashes, out group.trashColliders, out group.moopeez, out group.trashgroup, true);
+        GameObject ground = Root("Ground");
+        Add<HitAndDie>(ground);
+        Add<BoxCollider2D>(ground);
+
+        GameObject adderObject = Root("Waste Adder");
+        WasteAdder adder = Add<WasteAdder>(adderObject);
+        adder.generator = generator;
+        adder.wasteAddedPopup = Child(adderObject, "Popup");
+        adder.wasteAddedPopup.SetActive(false);
+        adder.trashPlaceholder = Add<SpriteRenderer>(Child(adder.wasteAddedPopup, "Bin"));
+        adder.wastePlaceholder = Add<SpriteRenderer>(Child(adder.wasteAddedPopup, "Waste"));
+        adder.wastesToAdd = new[] { Waste(3) };
+        adder.trashSprites = Sprites("green bin", "black bin", "yellow bin");
+        adder.commentText = Label(adder.wasteAddedPopup, "Comment");
+        adder.comments = new[] { wastes[3, 2] };
+        adder.commentLongText = Label(adder.wasteAddedPopup, "Long Comment");
+        adder.commentslong = new[] { wastes[3, 3] };
+        adder.hyperlinkButton = Add<Button>(Child(adder.wasteAddedPopup, "Hyperlink"));
+
+        GameObject decor = Root("Decor");
+        DecorChanger changer = Add<DecorChanger>(decor);
+        changer.stepBetweenChanges = 2;
+        changer.backgroundMesh = Add<MeshRenderer>(Child(decor, "Background"));
+        changer.medianPlanMesh = Add<MeshRenderer>(Child(decor, "Median Plan"));
+        changer.foregroundMesh = Add<MeshRenderer>(Child(decor, "Foreground"));
+        changer.backgrounds = new[] { new Material("day sky"), new Material("sunset sky"), new Material("night sky") };
+        changer.medianPlans = new[] { new Material("town"), new Material("harbour") };
+        changer.foregrounds = new[] { new Material("street") };
+
+        GameObject music = Root("Music");
+        GameObject player = Host.Prefab("Music Player");
+        player.tag = "Music";
+        Add<AudioSource>(player);
+        Add<MusicAccelerator>(player).acceleration = 0.25f;
+        MusicHandler handler = Add<MusicHandler>(music);
+        handler._musicPlayer = player;
+        handler.musicToPlay = new AudioClip("level music");
+        InfiniteTransitionHandler transition = Add<InfiniteTransitionHandler>(music);
+        transition._musicPlayer = player;
+        transition._musicHandler = handler;
+        transition.musicBoss = new AudioClip("boss music");
+
+        EndPanel(scoreManager, false);
+        Close();
+    }
+
+    static TextInterpolation Interpolation(GameObject on, Text from, Text to)
+    {
+        TextInterpolation interpolation = Add<TextInterpolation>(on);
+        interpolation.textFrom = from;
+        interpolation.textTo = to;
+        return interpolation;
+    }
+
     /// <summary>Where ShotScript aims: a slot a bin, each holding For_Colour_Trash and its target area.</summary>
     static void Targets()
     {
@@ -311,14 +453,20 @@ public static class Game
     }
 
     /// <summary>The bin group's template, one prefab a bin colour, a collider a bin count and the bins' character.</summary>
-    static void BinPrefabs(out GameObject[] bins, out Collider2D[] colliders, out GameObject moopeez, out GameObject template)
+    static void BinPrefabs(out GameObject[] bins, out Collider2D[] colliders, out GameObject moopeez, out GameObject template, bool endless = false)
     {
         template = Host.Prefab("Trash Group");
         template.transform.position = new Vector3(0, -3, 0);
         Add<PolygonCollider2D>(template);
         Add<Displacement>(template);
-        colliders = new Collider2D[3];
+        colliders = new Collider2D[4];
         bins = new GameObject[3];
+        for (int i = 0; i < 4; i++)
+        {
+            PolygonCollider2D shape = Add<PolygonCollider2D>(Host.Prefab("Collider for " + (i + 1)));
+            shape.points = new Vector2[i + 3];
+            colliders[i] = shape;
+        }
         for (int i = 0; i < 3; i++)
         {
             GameObject bin = bins[i] = Host.Prefab(binNames[i] + " Trash");
@@ -327,7 +475,8 @@ public static class Game
             GameObject detection = Host.Prefab("Detection");
             detection.transform.SetParent(bin.transform, false);
             Add<BoxCollider2D>(detection);
-            GrabBehaviour grab = Add<GrabBehaviour>(bin);
+            // The endless bins hold GrabBehaviourInfinite, whose fields are GrabBehaviour's less the gauge.
+            dynamic grab = endless ? Add<GrabBehaviourInfinite>(bin) : (Component)Add<GrabBehaviour>(bin);
             grab.trashId = (Trash.Colors)(i + 1);
             grab.sounds = Clips("good", "bad");
             grab.source = Add<AudioSource>(bin);
@@ -335,9 +484,6 @@ public static class Game
             grab.spriteRenderer = Add<SpriteRenderer>(bin);
             grab.displayTime = 0.5f;
             grab.firstDetection = Add<FirstWasteDetection>(detection);
-            PolygonCollider2D shape = Add<PolygonCollider2D>(Host.Prefab("Collider for " + (i + 1)));
-            shape.points = new Vector2[i + 3];
-            colliders[i] = shape;
         }
         moopeez = Host.Prefab("Moopeez");
         moopeez.transform.localPosition = new Vector3(1.5f, 1, 0);

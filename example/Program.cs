@@ -6,8 +6,8 @@ using UnityEngine.UI;
 /// <summary>
 /// The host program: does the engine's part on the stand-in (loads scenes, runs frames, plays the
 /// player and the physics) and prints what each screen shows.
-/// Usage: example &lt;level&gt; &lt;sorts&gt;, each letter of sorts the bin that the next thrown
-/// waste falls into: G green, B black, Y yellow, - past the bins.
+/// Usage: example &lt;level&gt; &lt;sorts&gt; or example endless &lt;sorts&gt;, each letter of sorts
+/// the bin that the next thrown waste falls into: G green, B black, Y yellow, - past the bins.
 /// </summary>
 public static class Program
 {
@@ -15,13 +15,16 @@ public static class Program
 
     public static int Main(string[] args)
     {
-        if (args.Length != 2 || !int.TryParse(args[0], out int level))
+        int level = 0;
+        if (args.Length != 2 || (args[0] != "endless" && !int.TryParse(args[0], out level)))
         {
-            Console.WriteLine("usage: example <level> <sorts>   (sorts: G green, B black, Y yellow, - past the bins)");
+            Console.WriteLine("usage: example <level>|endless <sorts>   (sorts: G green, B black, Y yellow, - past the bins)");
             return 2;
         }
         UnityEngine.Random.seed = 1;
         Game.Install();
+        Queue<char> sorts = new Queue<char>(args[1].ToUpperInvariant());
+        if (args[0] == "endless") return PlayEndless(sorts);
         Application.LoadLevel("Levels");
         Host.Frame(FrameTime);
         PrintLevels();
@@ -50,7 +53,6 @@ public static class Program
         else Console.WriteLine("No new waste in this level.");
 
         Console.WriteLine("\n== " + Application.loadedLevelName);
-        Queue<char> sorts = new Queue<char>(args[1].ToUpperInvariant());
         if (!PlayLevel(sorts))
         {
             Console.WriteLine("The sorts ran out before the level ended.");
@@ -68,11 +70,12 @@ public static class Program
     // ------------------------------------------------------------------ the player and the physics
 
     /// <summary>Runs frames until the next waste is thrown and launched (null when the level ends first).</summary>
-    public static GameObject NextWaste(float timeout = 30)
+    public static GameObject NextWaste(float timeout = 30, Action eachFrame = null)
     {
         Transform container = GameObject.Find("Wastes").transform;
         for (float t = 0; t < timeout; t += FrameTime)
         {
+            if (eachFrame != null) eachFrame();
             if (EndPanel().activeSelf) return null;
             foreach (Transform waste in container)
                 if (waste.gameObject && waste.GetComponent<Collider2D>().enabled && !sent.Contains(waste.gameObject))
@@ -92,25 +95,36 @@ public static class Program
     {
         sent.Add(waste);
         Collider2D collider = waste.GetComponent<Collider2D>();
-        GrabBehaviour target = Bin(bin);
+        dynamic target = Bin(bin);
         if (target == null)
         {
             GameObject.Find("Ground").SendMessage("OnTriggerExit2D", collider);
             return;
         }
-        target.firstDetection.gameObject.SendMessage("OnTriggerEnter2D", collider);
-        target.gameObject.SendMessage("OnTriggerEnter2D", collider);
+        FirstWasteDetection detection = target.firstDetection;
+        detection.gameObject.SendMessage("OnTriggerEnter2D", collider);
+        ((Component)target).gameObject.SendMessage("OnTriggerEnter2D", collider);
     }
 
-    static GrabBehaviour Bin(char letter)
+    /// <summary>The bin's GrabBehaviour (or GrabBehaviourInfinite) for the letter, or null.</summary>
+    static Component Bin(char letter)
     {
         int colour = "GBY".IndexOf(letter) + 1;
         foreach (Transform child in GameObject.Find("Trashes").transform)
         {
-            GrabBehaviour grab = child.GetComponent<GrabBehaviour>();
+            dynamic grab = (Component)child.GetComponent<GrabBehaviour>() ?? child.GetComponent<GrabBehaviourInfinite>();
             if (grab != null && (int)grab.trashId == colour) return grab;
         }
         return null;
+    }
+
+    /// <summary>Says where the letter sends the waste and whether that is its bin.</summary>
+    static string Where(GameObject waste, char bin)
+    {
+        string name = waste.name.Replace("(Clone)", "");
+        if (Bin(bin) == null) return name + " falls past the bins: wrong";
+        bool right = "GBY".IndexOf(bin) + 1 == waste.GetComponent<WasteInfos>().trashIndex;
+        return name + " into the " + Game.binNames["GBY".IndexOf(bin)].ToLower() + " bin: " + (right ? "right" : "wrong");
     }
 
     public static GameObject EndPanel() { return UnityEngine.Object.FindObjectOfType<ScoreManager>().endPanel; }
@@ -124,16 +138,74 @@ public static class Program
         {
             if (sorts.Count == 0) return false;
             char bin = sorts.Dequeue();
-            int colour = waste.GetComponent<WasteInfos>().trashIndex;
-            GrabBehaviour target = Bin(bin);
-            string where = target == null ? "falls past the bins" : "into the " + Game.binNames["GBY".IndexOf(bin)].ToLower() + " bin";
-            string verdict = target != null && (int)target.trashId == colour ? "right" : "wrong";
+            string what = Where(waste, bin);
             Send(waste, bin);
-            PrintStatus(waste.name.Replace("(Clone)", "") + " " + where + ": " + verdict);
+            PrintStatus(what);
         }
         Host.Frame(FrameTime);
         Host.Frame(FrameTime);
         return EndPanel().activeSelf;
+    }
+
+    /// <summary>
+    /// The endless mode, started as the title screen's button does (loadLevel, realm 1). The player
+    /// closes each new-waste popup and clicks the cat whenever it shows.
+    /// </summary>
+    static int PlayEndless(Queue<char> sorts)
+    {
+        loadLevel button = new GameObject("Endless Button").AddComponent<loadLevel>();
+        button.levelToLoad = "Endless";
+        button.realmID = RealmParameters.GREEN_INFINITE;
+        button.LoadChosenLevel();
+        Host.Frame(FrameTime);
+        Console.WriteLine("== " + Application.loadedLevelName);
+        WasteGenerator generator = UnityEngine.Object.FindObjectOfType<WasteGenerator>();
+        SortingScore score = UnityEngine.Object.FindObjectOfType<SortingScore>();
+        ComboSystem combo = UnityEngine.Object.FindObjectOfType<ComboSystem>();
+        WasteAdder adder = UnityEngine.Object.FindObjectOfType<WasteAdder>();
+        LifeManager life = UnityEngine.Object.FindObjectOfType<LifeManager>();
+        GameEvents.OnBossPhase += () => Console.WriteLine("-- Boss phase: interval " + generator.frequency.ToString("0.00") + " s");
+        GameEvents.OnBonusPhase += () => Console.WriteLine("-- Bonus phase: " + score.sortingCount.text);
+        GameEvents.OnComboPhase += () => Console.WriteLine("-- Combo phase: interval " + generator.frequency.ToString("0.00") + " s");
+        int credited = 0;
+        Action player = () =>
+        {
+            if (adder.wasteAddedPopup.activeSelf)
+            {
+                Console.WriteLine("New waste added: " + adder.commentText.text + " (" + adder.wastePlaceholder.sprite.name + ", " + adder.trashPlaceholder.sprite.name + "); the game waits");
+                adder.WasteAddedPopupToggle(false);
+            }
+            CatInTrashBehaviour cat = UnityEngine.Object.FindObjectOfType<CatInTrashBehaviour>();
+            if (cat != null && cat.canBeClicked)
+            {
+                Console.WriteLine("The cat shows: click!");
+                cat.SendMessage("OnMouseDown");
+            }
+            if (score.successfulSortingCalculated != credited)
+            {
+                credited = score.successfulSortingCalculated;
+                Console.WriteLine("-- Points added: total " + score.totalScoreCount.text);
+            }
+        };
+        for (GameObject waste = NextWaste(30, player); waste != null; waste = NextWaste(30, player))
+        {
+            if (sorts.Count == 0)
+            {
+                Console.WriteLine("The sorts ran out before the game ended.");
+                return 1;
+            }
+            char bin = sorts.Dequeue();
+            string what = Where(waste, bin);
+            Send(waste, bin);
+            string comboText = (combo.comboMessageText.text + " " + combo.comboMultiText.text + combo.comboCountText.text).Trim();
+            Console.WriteLine(what.PadRight(36) + " " + comboText.PadRight(12) + " hearts " + Math.Max(life.lifeNumber, 0) + "  interval " + generator.frequency.ToString("0.00") + " s  total " + score.totalScoreCount.text);
+        }
+        Host.Frame(FrameTime);
+        Host.Frame(FrameTime);
+        endlevel end = EndPanel().GetComponent<endlevel>();
+        Console.WriteLine("\n== End of game");
+        Console.WriteLine(end.yourScoreText.text + ": " + end.yourScoreCount.text + "   " + end.bestScoreText.text + ": " + end.bestScoreCount.text);
+        return 0;
     }
 
     // ------------------------------------------------------------------ what the screens show

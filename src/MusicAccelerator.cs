@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Hooks phase changes to music speed. Both handlers are empty.
+/// Hooks phase changes to music speed: the boss phase speeds the music by acceleration and the
+/// bonus phase brings it back.
 /// </summary>
 public class MusicAccelerator : MonoBehaviour
 {
@@ -19,11 +20,11 @@ public class MusicAccelerator : MonoBehaviour
 
     void FasterMusic()
     {
-
+        audioSource.pitch = 1f + acceleration;
     }
 
     void NormalMusic()
     {
-
+        audioSource.pitch = 1f;
     }
 }

@@ -13,6 +13,7 @@ public abstract class EngineTest : IDisposable
     protected EngineTest()
     {
         Host.Reset();
+        Game.Install();
     }
 
     public virtual void Dispose()

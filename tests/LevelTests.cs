@@ -5,11 +5,6 @@ using Xunit;
 /// <summary>Level select, new wastes, a finite level and its end, on the example's scenes.</summary>
 public class LevelTests : EngineTest
 {
-    public LevelTests()
-    {
-        Game.Install();
-    }
-
     static RealmParametersObject.Parameters[] GreenLevels { get { return RealmParameters.realmInstance.levels; } }
 
     static bool StarShown(GameObject level, int star) { return level.transform.Find("Stars").Find("Star " + star).gameObject.activeSelf; }
