@@ -133,7 +133,7 @@ public class Score : MonoBehaviour {
 
 	}
 	
-	void start(){
+	void Start(){
 
 			apparence.normal.textColor = pointsPositifs;
 	
