@@ -40,9 +40,8 @@ public class SoundManager : MonoBehaviour
         get { return isAllMuted; }
         set
         {
-            // The setter ignores value and always unmutes everything.
-            isAllMuted = false;
-            SetAllSoundsMute(false);
+            isAllMuted = value;
+            SetAllSoundsMute(value);
         }
     }
 
@@ -97,6 +96,7 @@ public class SoundManager : MonoBehaviour
     {
         GameEvents.OnLevelEnd += SaveSoundState;
         GameEvents.OnLevelExit += SaveSoundState;
+        GameEvents.OnAllSoundsMute += delegate (bool mute) { IsAllMuted = mute; };
         GameEvents.OnSoundsMute += delegate (bool mute) { IsSoundsMuted = mute; };
         GameEvents.OnMusicsMute += delegate (bool mute) { IsMusicsMuted = mute; };
     }

@@ -1,6 +1,7 @@
 // Sign-in service stand-in for the Play Games plugin: a plain replacement that keeps each
 // leaderboard's best score in memory. Authenticate signs in and answers true unless the host has
-// set RefuseSignIn; ReportScore answers true while signed in, false when not.
+// set RefuseSignIn; ReportScore answers true while signed in, false when not (or when the host has
+// set RefuseScores).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -14,6 +15,9 @@ namespace GooglePlayGames
 
         /// <summary>Host setting: the next sign-ins are refused.</summary>
         public static bool RefuseSignIn;
+
+        /// <summary>Host setting: the next scores are refused.</summary>
+        public static bool RefuseScores;
 
         /// <summary>Each leaderboard's best score.</summary>
         public readonly Dictionary<string, long> leaderboards = new Dictionary<string, long>();
@@ -32,7 +36,7 @@ namespace GooglePlayGames
         public static void Clear()
         {
             instance = null;
-            RefuseSignIn = false;
+            RefuseSignIn = RefuseScores = false;
         }
 
         public ILocalUser localUser { get { return this; } }
@@ -47,8 +51,9 @@ namespace GooglePlayGames
 
         public void ReportScore(long score, string board, Action<bool> callback)
         {
-            if (signedIn && (!leaderboards.TryGetValue(board, out long best) || score > best)) leaderboards[board] = score;
-            callback(signedIn);
+            bool accepted = signedIn && !RefuseScores;
+            if (accepted && (!leaderboards.TryGetValue(board, out long best) || score > best)) leaderboards[board] = score;
+            callback(accepted);
         }
 
         public void ShowLeaderboardUI(string board)
