@@ -82,10 +82,11 @@ public static class Game
         if (prefabs.TryGetValue(name, out GameObject prefab)) return prefab;
         prefab = Host.Prefab(name);
         prefab.tag = "Waste";
+        // CreateWasteLists keeps a copy's Transform and the component after it, its SpriteRenderer.
+        prefab.AddComponent<SpriteRenderer>().sprite = new Sprite(name.ToLower(), 120, 200);
         WasteInfos infos = prefab.AddComponent<WasteInfos>();
         infos.index = i;
         infos.trashIndex = int.Parse(wastes[i, 1]);
-        prefab.AddComponent<SpriteRenderer>().sprite = new Sprite(name.ToLower(), 120, 200);
         prefab.AddComponent<Rigidbody2D>();
         prefab.AddComponent<BoxCollider2D>();
         prefab.AddComponent<ShotScript>();
@@ -288,10 +289,28 @@ public static class Game
         DisableUnusedTrashes unused = Add<DisableUnusedTrashes>(lists);
         unused.trashes = new GameObject[3];
         unused.wasteListes = new GameObject[3];
+        CreateWasteLists wasteLists = Add<CreateWasteLists>(lists);
+        wasteLists.lists = new Transform[3];
+        wasteLists.spacing = 0.2f;
         for (int i = 0; i < 3; i++)
         {
             unused.trashes[i] = Child(lists, binNames[i] + " Sign", -4 + 4 * i, -1);
-            unused.wasteListes[i] = Child(lists, binNames[i] + " List", -4 + 4 * i, -5);
+            // Each list is seen through its own camera and scrolls inside its collider.
+            GameObject list = unused.wasteListes[i] = Child(lists, binNames[i] + " List", -4 + 4 * i, -5);
+            Add<Camera>(list).orthographicSize = 2;
+            Add<BoxCollider2D>(list).size = new Vector2(2, 4);
+            SlideList slide = Add<SlideList>(list);
+            slide.list = wasteLists.lists[i] = Child(list, "Content").transform;
+            slide.drag = true;
+            foreach (Direction direction in new[] { Direction.up, Direction.down })
+            {
+                GameObject arrow = Child(list, "Arrow " + direction, 0, direction == Direction.up ? 2.2f : -2.2f);
+                Add<Camera>(arrow).orthographicSize = 2;
+                Add<BoxCollider2D>(arrow);
+                ControlSlideList control = Add<ControlSlideList>(arrow);
+                control.slideList = slide;
+                control.direction = direction;
+            }
         }
 
         EndPanel(scoreManager, true);
