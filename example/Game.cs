@@ -225,13 +225,11 @@ public static class Game
     static void BuildLevel()
     {
         Open();
-        GameObject events = Root("Game Events");
-        Add<GameEvents>(events);
-        Add<TimeManager>(events);
-        ScoreManager scoreManager = Add<ScoreManager>(events);
-        Add<Camera>(Root("Main Camera")).orthographicSize = CameraAspectRatio.basicCameraSize;
+        WasteGenerator generator = LevelBasics(out ScoreManager scoreManager, out GameObject canvas, out GameObject trashes, out LifeManager _);
+        Add<ThrowRateAcceleration>(generator.gameObject).generator = generator;
+        CreateTrashGroup group = Add<CreateTrashGroup>(trashes);
+        BinPrefabs(out group.individualTrashes, out group.trashColliders, out group.moopeez, out group.trashgroup);
 
-        GameObject canvas = Root("Canvas");
         GameObject gaugeObject = Child(canvas, "Sorting Gauge");
         gaugeObject.tag = "SortingGauge";
         Slider gauge = Add<Slider>(gaugeObject);
@@ -249,41 +247,6 @@ public static class Game
         counter.milliFormat = "{0}";
         counter.secFormat = "{0}";
         counter.minSecFormat = "{0}:{1:00}";
-
-        GameObject hearts = Root("Life Gauge");
-        hearts.transform.position = new Vector3(0, 4.5f, 0);
-        LifeManager life = Add<LifeManager>(hearts);
-        life.lifeGauge = hearts;
-        life.heartPrefab = Host.Prefab("Heart");
-        Add<SpriteRenderer>(life.heartPrefab);
-        life.lifeNumber = 3;
-        life.spaceBetweenHearts = 0.8f;
-
-        Bounce thrower = Add<Bounce>(Root("Thrower"));
-        thrower.transform.position = new Vector3(0, 3, 0);
-        thrower.bounceCurve = Curve(0, 0, 0.25f, 1, 0.5f, 0);
-        CatInTrashHandler cat = Add<CatInTrashHandler>(Root("Cat"));
-        cat.catPrefab = Host.Prefab("Cat");
-        Add<CatInTrashBehaviour>(cat.catPrefab);
-        cat.catShowCurve = Curve(0, 0, 0.5f, 2, 1, 0);
-        cat.showLength = 1;
-        cat.catMew = Add<AudioSource>(cat.gameObject);
-
-        GameObject wastesContainer = Root("Wastes");
-        GameObject generatorObject = Root("Waste Generator");
-        generatorObject.transform.position = new Vector3(0, 3, 0);
-        WasteGenerator generator = Add<WasteGenerator>(generatorObject);
-        generator.wasteContainer = wastesContainer.transform;
-        generator.bounce = thrower;
-        generator._catInTrashHandler = cat;
-        Add<ThrowRateAcceleration>(generatorObject).generator = generator;
-
-        Targets();
-        CreateTrashGroup group = Add<CreateTrashGroup>(Root("Trashes"));
-        BinPrefabs(out group.individualTrashes, out group.trashColliders, out group.moopeez, out group.trashgroup);
-        GameObject ground = Root("Ground");
-        Add<HitAndDie>(ground);
-        Add<BoxCollider2D>(ground);
 
         GameObject lists = Root("Waste Lists");
         DisableUnusedTrashes unused = Add<DisableUnusedTrashes>(lists);
@@ -324,13 +287,9 @@ public static class Game
     static void BuildEndless()
     {
         Open();
-        GameObject events = Root("Game Events");
-        Add<GameEvents>(events);
-        Add<TimeManager>(events);
-        ScoreManager scoreManager = Add<ScoreManager>(events);
-        Add<Camera>(Root("Main Camera")).orthographicSize = CameraAspectRatio.basicCameraSize;
-
-        GameObject canvas = Root("Canvas");
+        WasteGenerator generator = LevelBasics(out ScoreManager scoreManager, out GameObject canvas, out GameObject trashes, out LifeManager life);
+        CreateTrashGroupInfinite group = Add<CreateTrashGroupInfinite>(trashes);
+        BinPrefabs(out group.individualTrashes, out group.trashColliders, out group.moopeez, out group.trashgroup, true);
         MakeImagesGrey gaugeGrey = Add<MakeImagesGrey>(Child(canvas, "Throw Gauge"));
         gaugeGrey.imagesToChange = new[] { Picture(gaugeGrey.gameObject, "Gauge Frame"), Picture(gaugeGrey.gameObject, "Gauge Fill") };
         gaugeGrey.imagesToChange[1].color = Color.green;
@@ -349,17 +308,9 @@ public static class Game
         score.refreshRate = 0.1f;
         score.pointsAdditionEffect = Interpolation(score.gameObject, score.sortingCount, score.totalScoreCount);
 
-        GameObject hearts = Root("Life Gauge");
-        hearts.transform.position = new Vector3(0, 4.5f, 0);
-        LifeManager life = Add<LifeManager>(hearts);
-        life.lifeGauge = hearts;
-        life.heartPrefab = Host.Prefab("Heart");
-        Add<SpriteRenderer>(life.heartPrefab).color = Color.red;
-        life.lifeNumber = 3;
-        life.spaceBetweenHearts = 0.8f;
-        MakeSpriteRenderersGrey heartsGrey = Add<MakeSpriteRenderersGrey>(hearts);
+        MakeSpriteRenderersGrey heartsGrey = Add<MakeSpriteRenderersGrey>(life.gameObject);
         heartsGrey.greyTone = Color.grey;
-        LifeGaugeToggle heartsToggle = Add<LifeGaugeToggle>(hearts);
+        LifeGaugeToggle heartsToggle = Add<LifeGaugeToggle>(life.gameObject);
         heartsToggle._makeSpriteRenderersGrey = heartsGrey;
         heartsToggle._lifeManager = life;
 
@@ -369,29 +320,12 @@ public static class Game
         bonus.opacity = Curve(0, 0, 0.25f, 1, 0.5f, 0, 0.75f, 1, 1, 0, 100, 0);
         bonus.bonusColor = Color.white;
 
-        Bounce thrower = Add<Bounce>(Root("Thrower"));
-        thrower.transform.position = new Vector3(0, 3, 0);
-        thrower.bounceCurve = Curve(0, 0, 0.25f, 1, 0.5f, 0);
-        CatInTrashHandler cat = Add<CatInTrashHandler>(Root("Cat"));
-        cat.transform.position = new Vector3(3, -3, 0);
-        cat.catPrefab = Host.Prefab("Cat");
-        Add<CatInTrashBehaviour>(cat.catPrefab);
-        Add<BoxCollider2D>(cat.catPrefab);
-        cat.catShowCurve = Curve(0, 0, 0.3f, 1.5f, 0.7f, 1.5f, 1, 0);
-        cat.showLength = 2;
+        CatInTrashHandler cat = generator._catInTrashHandler;
         cat.showProbability = 4;
-        cat.catMew = Add<AudioSource>(cat.gameObject);
         cat._sortingScore = score;
         cat.pointsAdditionEffect = Interpolation(cat.gameObject, Label(canvas, "Cat Points"), score.totalScoreCount);
 
-        GameObject wastesContainer = Root("Wastes");
-        GameObject generatorObject = Root("Waste Generator");
-        generatorObject.transform.position = new Vector3(0, 3, 0);
-        WasteGenerator generator = Add<WasteGenerator>(generatorObject);
-        generator.wasteContainer = wastesContainer.transform;
-        generator.bounce = thrower;
-        generator._catInTrashHandler = cat;
-        ThrowRateAccelerationInfinite rate = Add<ThrowRateAccelerationInfinite>(generatorObject);
+        ThrowRateAccelerationInfinite rate = Add<ThrowRateAccelerationInfinite>(generator.gameObject);
         rate.generator = generator;
         rate.bossPhaseLength = 8;
         rate.bonusPhaseLength = 4;
@@ -399,13 +333,6 @@ public static class Game
         rate.subStepModifier = 0.5f;
         rate.bossModifier = 0.3f;
         rate.accelerationLimit = 3;
-
-        Targets();
-        CreateTrashGroupInfinite group = Add<CreateTrashGroupInfinite>(Root("Trashes"));
-        BinPrefabs(out group.individualTrashes, out group.trashColliders, out group.moopeez, out group.trashgroup, true);
-        GameObject ground = Root("Ground");
-        Add<HitAndDie>(ground);
-        Add<BoxCollider2D>(ground);
 
         GameObject adderObject = Root("Waste Adder");
         WasteAdder adder = Add<WasteAdder>(adderObject);
@@ -447,6 +374,58 @@ public static class Game
 
         EndPanel(scoreManager, false);
         Close();
+    }
+
+    /// <summary>
+    /// What finite and endless levels share: the events, time and score, the camera, the canvas,
+    /// the hearts, the thrower and the cat, the waste generator, the bins' object, their targets
+    /// and the ground under them.
+    /// </summary>
+    static WasteGenerator LevelBasics(out ScoreManager scoreManager, out GameObject canvas, out GameObject trashes, out LifeManager life)
+    {
+        GameObject events = Root("Game Events");
+        Add<GameEvents>(events);
+        Add<TimeManager>(events);
+        scoreManager = Add<ScoreManager>(events);
+        Add<Camera>(Root("Main Camera")).orthographicSize = CameraAspectRatio.basicCameraSize;
+        canvas = Root("Canvas");
+
+        GameObject hearts = Root("Life Gauge");
+        hearts.transform.position = new Vector3(0, 4.5f, 0);
+        life = Add<LifeManager>(hearts);
+        life.lifeGauge = hearts;
+        life.heartPrefab = Host.Prefab("Heart");
+        Add<SpriteRenderer>(life.heartPrefab).color = Color.red;
+        life.lifeNumber = 3;
+        life.spaceBetweenHearts = 0.8f;
+
+        Bounce thrower = Add<Bounce>(Root("Thrower"));
+        thrower.transform.position = new Vector3(0, 3, 0);
+        thrower.bounceCurve = Curve(0, 0, 0.25f, 1, 0.5f, 0);
+        // The generator lets the cat try to show at each throw; it never does unless showProbability is set.
+        CatInTrashHandler cat = Add<CatInTrashHandler>(Root("Cat"));
+        cat.transform.position = new Vector3(3, -3, 0);
+        cat.catPrefab = Host.Prefab("Cat");
+        Add<CatInTrashBehaviour>(cat.catPrefab);
+        Add<BoxCollider2D>(cat.catPrefab);
+        cat.catShowCurve = Curve(0, 0, 0.3f, 1.5f, 0.7f, 1.5f, 1, 0);
+        cat.showLength = 2;
+        cat.catMew = Add<AudioSource>(cat.gameObject);
+
+        GameObject wastesContainer = Root("Wastes");
+        GameObject generatorObject = Root("Waste Generator");
+        generatorObject.transform.position = new Vector3(0, 3, 0);
+        WasteGenerator generator = Add<WasteGenerator>(generatorObject);
+        generator.wasteContainer = wastesContainer.transform;
+        generator.bounce = thrower;
+        generator._catInTrashHandler = cat;
+
+        Targets();
+        trashes = Root("Trashes");
+        GameObject ground = Root("Ground");
+        Add<HitAndDie>(ground);
+        Add<BoxCollider2D>(ground);
+        return generator;
     }
 
     static TextInterpolation Interpolation(GameObject on, Text from, Text to)
