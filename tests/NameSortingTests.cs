@@ -82,7 +82,7 @@ public class NameSortingTests : EngineTest
         happy.poubelleTriste = new Sprite("sad");
         happy.estPoubellePlastique = true;
         plastic.SetActive(true);
-        GameObject other = Object.Instantiate(plastic);
+        GameObject other = (GameObject)Object.Instantiate(plastic);
         other.GetComponent<collision>().estPoubellePlastique = false;
         Host.Run(1.1f);
 

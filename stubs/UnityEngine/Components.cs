@@ -101,7 +101,6 @@ namespace UnityEngine
     /// <summary>A box of the given size around the object's position, for OverlapPoint.</summary>
     public class Collider2D : Behaviour
     {
-        public bool isTrigger;
         public Vector2 offset;
         public Vector2 size = new Vector2(1, 1);
 
@@ -142,7 +141,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5;
-        public bool orthographic = true;
 
         float HalfWidth { get { return orthographicSize * Screen.width / Screen.height; } }
 

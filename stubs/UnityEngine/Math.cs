@@ -27,8 +27,6 @@ namespace UnityEngine
             t = Mathf.Clamp01(t);
             return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
         }
-
-        public override string ToString() { return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ")"; }
     }
 
     public struct Vector3
@@ -54,18 +52,12 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator *(float d, Vector3 a) { return a * d; }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-        public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
-        public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
-        public override bool Equals(object o) { return o is Vector3 v && this == v; }
-        public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode(); }
 
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
             t = Mathf.Clamp01(t);
             return a + (b - a) * t;
         }
-
-        public override string ToString() { return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")"; }
     }
 
     public struct Quaternion
@@ -103,20 +95,6 @@ namespace UnityEngine
             float dot = Math.Abs(a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w);
             return (float)(Math.Acos(Math.Min(dot, 1f)) * 2 * Mathf.Rad2Deg);
         }
-
-        /// <summary>Exact for a rotation around a single axis, which is all the scripts make.</summary>
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                float angle = Angle(identity, this);
-                if (w < 0) angle = -angle;
-                if (Math.Abs(z) > 1e-6f) return new Vector3(0, 0, z > 0 ? angle % 360 : (360 - angle) % 360);
-                if (Math.Abs(x) > 1e-6f) return new Vector3(x > 0 ? angle % 360 : (360 - angle) % 360, 0, 0);
-                if (Math.Abs(y) > 1e-6f) return new Vector3(0, y > 0 ? angle % 360 : (360 - angle) % 360, 0);
-                return Vector3.zero;
-            }
-        }
     }
 
     public struct Color
@@ -130,7 +108,6 @@ namespace UnityEngine
         public static Color red { get { return new Color(1, 0, 0, 1); } }
         public static Color green { get { return new Color(0, 1, 0, 1); } }
         public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
-        public static Color clear { get { return new Color(0, 0, 0, 0); } }
 
         public static Color operator -(Color x, Color y) { return new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a); }
         public static Color operator +(Color x, Color y) { return new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a); }
@@ -184,7 +161,6 @@ namespace UnityEngine
         public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-        public static float Abs(float f) { return Math.Abs(f); }
     }
 
     [Serializable]

@@ -42,8 +42,6 @@ namespace UnityEngine
             return Engine.Instantiate(original, position, rotation);
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original, null, null); }
-
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
 
         public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
@@ -235,12 +233,7 @@ namespace UnityEngine
             set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
         }
 
-        public Quaternion localRotation { get { return rotation; } set { rotation = value; } }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value.x, value.y, value.z); } }
-
         public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
-
-        public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
@@ -267,8 +260,6 @@ namespace UnityEngine
         public Transform FindChild(string name) { return Find(name); }
 
         public void Translate(float x, float y, float z) { position += new Vector3(x, y, z); }
-
-        public void Translate(Vector3 translation) { position += translation; }
 
         public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
     }
@@ -309,17 +300,6 @@ namespace UnityEngine
         {
             foreach (Coroutine c in coroutines)
                 if (c.methodName == methodName) c.done = true;
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in coroutines)
-                if (c.routine == routine) c.done = true;
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine c in coroutines) c.done = true;
         }
 
         public static void print(object message) { Debug.Log(message); }

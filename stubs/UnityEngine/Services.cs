@@ -10,12 +10,10 @@ namespace UnityEngine
     {
         static float scale = 1;
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float timeSinceLevelLoad { get; internal set; }
         public static float realtimeSinceStartup { get; private set; }
         public static float fixedDeltaTime = 0.02f;
-        public static int frameCount { get { return Engine.frameCount; } }
 
         public static float timeScale
         {
@@ -25,7 +23,6 @@ namespace UnityEngine
 
         internal static void BeginFrame(float seconds)
         {
-            unscaledDeltaTime = seconds;
             deltaTime = seconds * scale;
             realtimeSinceStartup += seconds;
         }
@@ -39,7 +36,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             scale = 1;
-            deltaTime = unscaledDeltaTime = time = timeSinceLevelLoad = realtimeSinceStartup = 0;
+            deltaTime = time = timeSinceLevelLoad = realtimeSinceStartup = 0;
             fixedDeltaTime = 0.02f;
         }
     }
@@ -89,12 +86,7 @@ namespace UnityEngine
         public static float GetFloat(string key) { return GetFloat(key, 0f); }
         public static float GetFloat(string key, float defaultValue) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
         public static void SetFloat(string key, float value) { values[key] = value; }
-        public static string GetString(string key) { return values.TryGetValue(key, out object v) && v is string s ? s : string.Empty; }
-        public static void SetString(string key, string value) { values[key] = value; }
-        public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
-        public static void Save() { }
     }
 
     public static class Application
@@ -155,7 +147,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.Error.WriteLine(message); }
-        public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
     }
 
