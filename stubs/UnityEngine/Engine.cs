@@ -497,12 +497,8 @@ namespace UnityEngine
 
             List<GameObject> tree = new List<GameObject>();
             CollectAll(copy, tree);
-            foreach (GameObject go in tree)
-            {
-                Register(go);
-                foreach (Component c in new List<Component>(go.components))
-                    if (c is MonoBehaviour b) behaviours.Add(b);
-            }
+            foreach (GameObject go in tree) Register(go);
+            // Awaken registers each behaviour as it wakes; those on inactive objects wake on activation.
             ActivationChanged(new List<GameObject>(), ActiveTree(copy));
             return map[original];
         }

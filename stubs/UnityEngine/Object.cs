@@ -50,7 +50,7 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            foreach (GameObject go in Engine.Objects())
+            foreach (GameObject go in Engine.objects)
                 if (go.activeInHierarchy)
                     foreach (Component c in go.components)
                         if (type.IsInstanceOfType(c) && !c.destroyed) return c;
@@ -174,7 +174,7 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            foreach (GameObject go in Engine.Objects())
+            foreach (GameObject go in Engine.objects)
                 if (go.name == name && go.activeInHierarchy) return go;
             return null;
         }
@@ -190,7 +190,7 @@ namespace UnityEngine
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             List<GameObject> found = new List<GameObject>();
-            foreach (GameObject go in Engine.Objects())
+            foreach (GameObject go in Engine.objects)
                 if (go.tag == tag && go.activeInHierarchy) found.Add(go);
             return found.ToArray();
         }
