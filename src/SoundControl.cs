@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Mutes all sound when "SoundMuted" was saved as 1, so the state carries to the next level, and
-/// pauses or resumes all sound.
+/// pauses or resumes all sound until this scene ends.
 /// </summary>
 public class SoundControl : MonoBehaviour {
 
@@ -19,5 +19,9 @@ public class SoundControl : MonoBehaviour {
 
 	public void changePause (bool pause) {
 		AudioListener.pause = pause;
+	}
+
+	void OnDestroy () {
+		AudioListener.pause = false;
 	}
 }

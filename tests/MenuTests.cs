@@ -106,6 +106,17 @@ public class MenuTests : EngineTest
         Assert.Equal(0, Time.timeScale);
         freeze.SetActive(false);
         Assert.Equal(1, Time.timeScale);
+
+        GuiButton(menu, "RETOUR AU MENU", 20).levelName = "Menu";
+        Host.Scene("Menu", () => { });
+        menu.SetActive(true);
+        Assert.True(AudioListener.pause);
+        Host.Frame();
+        Host.Click("RETOUR AU MENU");
+        Host.Frame();
+        Assert.Equal("Menu", Application.loadedLevelName);
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(AudioListener.pause);
     }
 
     [Fact]
