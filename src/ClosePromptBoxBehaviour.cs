@@ -9,7 +9,7 @@ public class ClosePromptBoxBehaviour : MonoBehaviour {
 	public GameObject promptBox;
 	public int buttonId = 30;
 	
-	void Awake() {
+	void OnEnable() {
 		GUIElementGenerator.OnButtonPressed += ClosePromptBox;
 	}
 	

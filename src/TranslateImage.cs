@@ -14,6 +14,10 @@ public class TranslateImage : MonoBehaviour {
 		ChangeImage ();
 	}
 
+	void OnDestroy () {
+		Language.OnLanguageChange -= ChangeImage;
+	}
+
 	void ChangeImage() {
         image.sprite = sprites[(int)Language.CurrentLanguage];
 	}

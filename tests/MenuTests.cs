@@ -38,9 +38,8 @@ public class MenuTests : EngineTest
         image.sprites = new[] { new Sprite("french logo"), new Sprite("english logo") };
         GameObject settings = Inactive("Settings");
         GuiButton(settings, "Retour", 30);
-        GameObject closer = Inactive("Closer");
-        closer.AddComponent<ClosePromptBoxBehaviour>().promptBox = settings;
-        foreach (GameObject go in new[] { menu, title, logo, settings, closer }) go.SetActive(true);
+        settings.AddComponent<ClosePromptBoxBehaviour>().promptBox = settings;
+        foreach (GameObject go in new[] { menu, title, logo, settings }) go.SetActive(true);
         Host.Frame();
         Assert.False(prompt.activeSelf);
         Assert.Equal("french flag", flagButton.flag.sprite.name);
@@ -60,8 +59,18 @@ public class MenuTests : EngineTest
         Host.Click("Back");
         Host.Frame();
         Assert.False(settings.activeSelf);
+        Object.Destroy(logo);
+        Host.Frame();
         new GameObject("Controls").AddComponent<LanguageControls>().ChangeLanguage(Language.e_language.french);
         Assert.Equal("Jouer en ligne", title.GetComponent<Text>().text);
+        Assert.Equal("english logo", image.image.sprite.name);
+
+        // The prompt box closes again each time it is shown.
+        settings.SetActive(true);
+        Host.Frame();
+        Host.Click("Retour");
+        Host.Frame();
+        Assert.False(settings.activeSelf);
     }
 
     ReturnMenuButton PauseButton()
