@@ -113,13 +113,13 @@ public class DisplacementTactile : MonoBehaviour {
 
     private float GetAccurateValue()
     {
-        // Searches back from the current slot around the ring for the most recent non-zero step,
-        // so a still finger right before release does not stop the glide.
-        int startIndex = memoryIndex + 1;
+        // Searches back from the last written slot around the ring for the most recent non-zero
+        // step, so a still finger right before release does not stop the glide.
+        int startIndex = memoryIndex;
 
         if (startIndex == memoryLength) startIndex = 0;
 
-        for (int i = memoryIndex; i != startIndex; i--)
+        for (int i = memoryIndex - 1; i != startIndex; i = (i + memoryLength - 1) % memoryLength)
         {
             if (i < 0) i += memoryLength;
             if (memory[i] != 0) return memory[i];

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -97,5 +98,27 @@ public class MovementTests : EngineTest
         Assert.True(X > -4f + 0.5f);
         Host.Run(2, 0.02f);
         Assert.Equal(-2f, X, 3);
+
+        // A drag that wraps the ring of stored steps glides on with its last step, not its oldest.
+        for (int k = 0; k < 8; k++)
+        {
+            Host.Touches(new Touch { position = new Vector2(712 - 18 * k, 360), phase = k == 0 ? TouchPhase.Began : TouchPhase.Moved });
+            Host.Frame(0.02f);
+        }
+        Assert.Equal(-3.75f, X, 2);
+        Host.Touches();
+        Host.Run(0.5f, 0.02f);
+        Assert.True(X < -3.75f);
+
+        // A finger held still over the whole ring leaves no step to glide with.
+        float held = X;
+        for (int k = 0; k < 16; k++)
+        {
+            Host.Touches(new Touch { position = new Vector2(640, 360), phase = TouchPhase.Stationary });
+            Host.Frame(0.02f);
+        }
+        Host.Touches();
+        Assert.True(Task.Run(() => Host.Frame(0.02f)).Wait(5000));
+        Assert.Equal(held, X, 3);
     }
 }
