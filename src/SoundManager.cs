@@ -124,15 +124,14 @@ public class SoundManager : MonoBehaviour
         foreach (GameObject go in soundObjects)
         {
             soundComponents.AddRange(go.GetComponents<AudioSource>());
-            // One flag is added per object, but all of its sources are added, so objects with
-            // several sources give fewer flags than sources.
-            soundWasPlaying.Add(false);
+            // One flag for each of the object's sources, so the flags follow the source list.
+            soundWasPlaying.AddRange(new bool[go.GetComponents<AudioSource>().Length]);
         }
 
         foreach (GameObject go in musicObjects)
         {
             musicComponents.AddRange(go.GetComponents<AudioSource>());
-            musicWasPlaying.Add(false);
+            musicWasPlaying.AddRange(new bool[go.GetComponents<AudioSource>().Length]);
         }
 
         LoadSoundState();

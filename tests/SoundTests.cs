@@ -41,6 +41,10 @@ public class SoundTests : EngineTest
         Host.Frame();
         Assert.False(sounds[0].mute);
         AudioSource music = Source("Music", "Music");
+        // A sound object and the music object with a second source each.
+        AudioSource extra = sounds[2].gameObject.AddComponent<AudioSource>();
+        extra.Play();
+        music.gameObject.AddComponent<AudioSource>().Play();
         Host.Run(0.1f);
         Assert.True(sounds[0].mute && sounds[3].mute);
         Assert.Equal(0.4f, sounds[1].volume);
@@ -67,7 +71,7 @@ public class SoundTests : EngineTest
         manager.SetMusicsPause(true);
         Assert.False(music.isPlaying);
         manager.SetSoundsPause(false);
-        Assert.True(sounds[0].isPlaying);
+        Assert.True(sounds[0].isPlaying && extra.isPlaying);
         Assert.False(sounds[3].isPlaying);
         Assert.False(music.isPlaying);
 
