@@ -38,8 +38,8 @@ public class TimeCounter : MonoBehaviour {
 
     void DisplayTime()
     {
-        // Only the first digit of the millisecond value is shown, e.g. 734 gives 7.
-        milliDisplay.text = string.Format(milliFormat, timer.Milli.ToString()[0]);
+        // Only the tenths digit of the millisecond value is shown, e.g. 734 gives 7 and 45 gives 0.
+        milliDisplay.text = string.Format(milliFormat, timer.Milli / 100);
         // Minutes appear only once at least one has passed; otherwise just seconds.
         secDisplay.text = (timer.Min > 0) ? string.Format(minSecFormat, timer.Min, timer.Sec) : string.Format(secFormat, timer.Sec);
     }

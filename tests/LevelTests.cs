@@ -95,6 +95,11 @@ public class LevelTests : EngineTest
         Slider gauge = GameObject.FindWithTag("SortingGauge").GetComponent<Slider>();
         LifeManager life = Object.FindObjectOfType<LifeManager>();
         Assert.Equal(3, gauge.maxValue);
+        // The clock shows the tenths digit of the milliseconds: 1 s 45 ms shows 1 and 0.
+        TimeManager.timer.AddTime(1.045f - TimeManager.timer.GetRawTime() / 1000f);
+        Host.Frame(0.1f);
+        Assert.Equal("1", GameObject.Find("Seconds").GetComponent<Text>().text);
+        Assert.Equal("0", GameObject.Find("Milli").GetComponent<Text>().text);
 
         Sort("right");
         Assert.Equal(2f, generator.frequency, 3);
