@@ -258,9 +258,9 @@ public static class Game
         for (int i = 0; i < 3; i++)
         {
             unused.trashes[i] = Child(lists, binNames[i] + " Sign", -4 + 4 * i, -1);
-            // Each list is seen through its own camera and scrolls inside its collider.
+            // Each list and its arrows are seen through the list's own camera; it scrolls inside its collider.
             GameObject list = unused.wasteListes[i] = Child(lists, binNames[i] + " List", -4 + 4 * i, -5);
-            Add<Camera>(list).orthographicSize = 2;
+            Add<Camera>(list).orthographicSize = 3;
             Add<BoxCollider2D>(list).size = new Vector2(2, 4);
             SlideList slide = Add<SlideList>(list);
             slide.list = wasteLists.lists[i] = Child(list, "Content").transform;
@@ -268,7 +268,6 @@ public static class Game
             foreach (Direction direction in new[] { Direction.up, Direction.down })
             {
                 GameObject arrow = Child(list, "Arrow " + direction, 0, direction == Direction.up ? 2.2f : -2.2f);
-                Add<Camera>(arrow).orthographicSize = 2;
                 Add<BoxCollider2D>(arrow);
                 ControlSlideList control = Add<ControlSlideList>(arrow);
                 control.slideList = slide;

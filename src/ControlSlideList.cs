@@ -14,7 +14,7 @@ public class ControlSlideList : MonoBehaviour {
 		if(Input.touchCount > 0) {
 			touch = Input.GetTouch(0);
 
-			if(collider2D.OverlapPoint(camera.ScreenToWorldPoint(touch.position)))
+			if(collider2D.OverlapPoint(slideList.camera.ScreenToWorldPoint(touch.position)))
 				slideList.StepSlide(direction);
 		}
 	}

@@ -42,5 +42,10 @@ public class WasteListTests : EngineTest
         Host.Touches(new Touch { position = new Vector2(0, 0), phase = TouchPhase.Stationary });
         Host.Frame();
         Assert.Equal(3.3f, green.localPosition.y, 3);
+        // A finger on the up arrow, seen through the list's camera, steps the list each frame.
+        Host.Touches(new Touch { position = new Vector2(640, 660), phase = TouchPhase.Stationary });
+        Host.Frame();
+        Assert.Equal(2.3f, green.localPosition.y, 3);
+        Assert.Empty(Host.Exceptions);
     }
 }
