@@ -8,7 +8,14 @@ public class Dots : MonoBehaviour
 
     void Start()
     {
-        GameEvents.OnLevelPauseOrResume += (bool paused) => { this.paused = paused; };
+        GameEvents.OnLevelPauseOrResume += SetPaused;
+    }
+
+    void SetPaused(bool paused) { this.paused = paused; }
+
+    void OnDestroy()
+    {
+        GameEvents.OnLevelPauseOrResume -= SetPaused;
     }
 
     void FixedUpdate()

@@ -29,6 +29,7 @@ public class GameEvents : MonoBehaviour
         OnLevelEnd = null;
         OnLevelExit = null;
         OnSort = null;
+        OnMemorizeWrongSort = null;
         OnLevelPauseOrResume = null;
         OnAllSoundsMute = null;
         OnSoundsMute = null;

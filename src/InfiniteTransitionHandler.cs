@@ -31,8 +31,7 @@ public class InfiniteTransitionHandler : MonoBehaviour
 		BGMaudio = BGM.GetComponent<AudioSource> ();//AudioPlayer recois la capacité d'utiliser BGMaudio
 		BGMaudio.clip = musicBoss; //Change le nom du son pour la musique que l'on veut jouer
 
-		// Handlers are added once per instance and never removed, so they keep firing after this
-		// object is destroyed.
+		// Handlers are added once per instance; GameEvents clears them when the scene ends.
 		GameEvents.OnBossPhase += SpeedyMusic;
 		GameEvents.OnBonusPhase += NormalMusic;
 	}

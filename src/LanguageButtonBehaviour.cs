@@ -14,9 +14,9 @@ public class LanguageButtonBehaviour : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Unsubscribing here keeps the static event from calling a disabled object.
+	/// Unsubscribing here keeps the static event from calling a destroyed object.
 	/// </summary>
-	void OnDisable() {
+	void OnDestroy() {
 		Language.OnLanguageChange -= ChangeFlag;
 	}
 	

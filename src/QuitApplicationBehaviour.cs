@@ -9,7 +9,7 @@ public class QuitApplicationBehaviour : MonoBehaviour {
 		GUIElementGenerator.OnButtonPressed += GameQuitManagement;
 	}
 	
-	void OnDisable () {
+	void OnDestroy () {
 		GUIElementGenerator.OnButtonPressed -= GameQuitManagement;
 	}
 	

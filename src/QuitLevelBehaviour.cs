@@ -32,7 +32,7 @@ public class QuitLevelBehaviour : MonoBehaviour {
 		
 	}
 
-	void OnDisable ()
+	void OnDestroy ()
     {
 		GUIElementGenerator.OnButtonPressed -= PromptBoxBehaviour;
 	}

@@ -18,11 +18,15 @@ public class TimeOutBehaviour : MonoBehaviour
         score_script = GetComponent<ScoreDisplay>();
         soundC_script = GetComponent<SoundControl>();
 
-        // Subscribed to the static event and never removed, so handlers from earlier scenes stay
-        // attached.
         Timer.OnTimeOut += SoundStateRecord;
         Timer.OnTimeOut += ScoreRecord;
 	}
+
+    void OnDestroy()
+    {
+        Timer.OnTimeOut -= SoundStateRecord;
+        Timer.OnTimeOut -= ScoreRecord;
+    }
 
     void SoundStateRecord()
     {
