@@ -76,7 +76,7 @@ public class GUIElementGenerator : MonoBehaviour
 		// Both may be set, but a level load takes precedence over opening the URL.
 		if(loadALevel && URL_Entered)
 		{
-			Debug.LogError("Error : An url and a level cannot be loaded together./nInstead, only the level will be loaded.");
+			Debug.LogError("Error : An url and a level cannot be loaded together.\nInstead, only the level will be loaded.");
 		}
 	}
 

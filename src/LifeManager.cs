@@ -17,16 +17,13 @@ public class LifeManager : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        // Example: with 4 lives and spacing 1, the start point is 2 left. The first heart sits at
-        // -1, then 0, 1, 2.
+        // Example: with 4 lives and spacing 1, the start point is 2.5 left. The first heart sits
+        // at -1.5, then -0.5, 0.5, 1.5.
         Vector3 shiftFirst = lifeGauge.transform.position + Vector3.left * spaceBetweenHearts * lifeNumber * 0.5f;
         hearts = new GameObject[lifeNumber];
 
-        // An odd count shifts half a step further left to keep the row centred.
-        if (lifeNumber % 2 != 0)
-        {
-            shiftFirst += Vector3.left * spaceBetweenHearts * 0.5f;
-        }
+        // Half a step further left keeps the row centred for any count.
+        shiftFirst += Vector3.left * spaceBetweenHearts * 0.5f;
 
         for (int i = 0; i < lifeNumber; i++)
         {

@@ -34,8 +34,9 @@ public class MakeItGrey : MonoBehaviour
 		{
 			Debug.LogError("Unable to access to \"AvailableLevels\" PlayerPref, set to 1");
 			PlayerPrefs.SetInt("AvailableLevels" , 1);
+			availableLevels = 1;
 		}
-		else if(availableLevels != level)
+		if(availableLevels != level)
 		{
 			// The object is greyed whenever its level differs from the stored count, not only when
 			// it is higher.

@@ -58,7 +58,6 @@ public class endlevel : MonoBehaviour {
 			// The j > 0 check stops a leading space on lengths that are multiples of three.
 			if(i%3==0 && j > 0) {
 				chaine = chaine.Insert(j," ");
-				j--;
 			}
 			j--;
 			i++;
