@@ -117,8 +117,6 @@ public class DisplacementTactile : MonoBehaviour {
         // step, so a still finger right before release does not stop the glide.
         int startIndex = memoryIndex;
 
-        if (startIndex == memoryLength) startIndex = 0;
-
         for (int i = memoryIndex - 1; i != startIndex; i = (i + memoryLength - 1) % memoryLength)
         {
             if (i < 0) i += memoryLength;

@@ -123,15 +123,17 @@ public class SoundManager : MonoBehaviour
 
         foreach (GameObject go in soundObjects)
         {
-            soundComponents.AddRange(go.GetComponents<AudioSource>());
+            AudioSource[] sources = go.GetComponents<AudioSource>();
+            soundComponents.AddRange(sources);
             // One flag for each of the object's sources, so the flags follow the source list.
-            soundWasPlaying.AddRange(new bool[go.GetComponents<AudioSource>().Length]);
+            soundWasPlaying.AddRange(new bool[sources.Length]);
         }
 
         foreach (GameObject go in musicObjects)
         {
-            musicComponents.AddRange(go.GetComponents<AudioSource>());
-            musicWasPlaying.AddRange(new bool[go.GetComponents<AudioSource>().Length]);
+            AudioSource[] sources = go.GetComponents<AudioSource>();
+            musicComponents.AddRange(sources);
+            musicWasPlaying.AddRange(new bool[sources.Length]);
         }
 
         LoadSoundState();
