@@ -8,7 +8,7 @@ public class Dictionary
 	/// Entries are matched by index across languages, so both arrays must keep the same order and
 	/// length.
 	/// </summary>
-	public string[] english_dico = new string[]
+	public string[] french_dico = new string[]
 	{	"RETOUR AU MENU", // 0
 			"REJOUER", 
 			"Continuer" , //2 
@@ -47,7 +47,7 @@ public class Dictionary
             "JE VEUX MOOPEEZER !" //35
 	};
 	
-	public string[] french_dico = new string[]
+	public string[] english_dico = new string[]
 	{	"BACK TO MENU", // 0
 			"REPLAY", 
 			"Resume" ,// 2
@@ -91,8 +91,8 @@ public class Dictionary
 	/// again.
 	/// </summary>
 	public Dictionary() {
-		all_dicos.Add (english_dico);
 		all_dicos.Add (french_dico);
+		all_dicos.Add (english_dico);
 		Debug.Log ("Dictionary is correcty set up");
 	}
 
