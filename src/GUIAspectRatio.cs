@@ -26,8 +26,8 @@ public class GUIAspectRatio : MonoBehaviour {
 	public static void SetAspectRatio(){
 		// Scales the 1280x720 GUI layout evenly by the smaller of the two ratios and centres it,
 		// leaving bars on the spare axis.
-		horizRatio = Screen.width / (float)CameraAspectRatio.basicWidth;
-		vertRatio = Screen.height / (float)CameraAspectRatio.basicHeight;
+		horizRatio = Screen.width / CameraAspectRatio.basicWidth;
+		vertRatio = Screen.height / CameraAspectRatio.basicHeight;
 		
 		
 		
@@ -55,8 +55,8 @@ public class GUIAspectRatio : MonoBehaviour {
 	public static void SetAspectRatio(float custom_scale){
 		// Same as the version without arguments, but custom_scale multiplies the scale. The offset
 		// is unchanged, so the content grows right and down from the corner of the centred area.
-		horizRatio = Screen.width / 1280f;
-		vertRatio = Screen.height / 720f;
+		horizRatio = Screen.width / CameraAspectRatio.basicWidth;
+		vertRatio = Screen.height / CameraAspectRatio.basicHeight;
 		
 		
 		
@@ -82,8 +82,8 @@ public class GUIAspectRatio : MonoBehaviour {
 	public static void SetAspectRatio(float custom_scale , float custom_rotation){
 		// The rotation is in degrees about the z axis. It turns around the GUI origin before the
 		// centring offset is applied.
-		horizRatio = Screen.width / 1280f;
-		vertRatio = Screen.height / 720f;
+		horizRatio = Screen.width / CameraAspectRatio.basicWidth;
+		vertRatio = Screen.height / CameraAspectRatio.basicHeight;
 		
 		
 		
