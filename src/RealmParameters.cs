@@ -29,9 +29,7 @@ public class RealmParameters : MonoBehaviour {
 
 	
 	private static RealmParameters CreateInstance () {
-		GameObject tmp = (GameObject)Resources.Load("ObjectReferences");
-		RealmParameters inst = tmp.GetComponent<RealmParameters>();
-		return inst;
+		return ((GameObject)Resources.Load("ObjectReferences")).GetComponent<RealmParameters>();
 	}
 
 	public static void SetCurrentRealmID(int value){
@@ -69,8 +67,6 @@ public class RealmParameters : MonoBehaviour {
 	}
 	
 	static RealmParametersObject GetRealmInstance(){
-		RealmParametersObject currentRealmParameters = GetCurrentRealmParameters();
-
-		return currentRealmParameters;
+		return GetCurrentRealmParameters();
 	}
 }

@@ -43,8 +43,8 @@ public class ShotScript : MonoBehaviour
         }
         if (trashDestination != null)
         {
-            target_min =(Vector2)trashDestination.transform.FindChild("Target_Min").localPosition;
-            target_max=(Vector2)trashDestination.transform.FindChild("Target_Max").localPosition;
+            target_min =trashDestination.transform.FindChild("Target_Min").localPosition;
+            target_max=trashDestination.transform.FindChild("Target_Max").localPosition;
         }
     }
 
