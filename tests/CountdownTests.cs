@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The countdown level (J7), built as its scene holds it.</summary>
+/// <summary>The countdown level, built as its scene holds it.</summary>
 public class CountdownTests : EngineTest
 {
     Timer timer;

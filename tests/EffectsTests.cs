@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Screen fit and effects (J15).</summary>
+/// <summary>Screen fit and effects.</summary>
 public class EffectsTests : EngineTest
 {
     static AnimationCurve Line(float time, float value) { return new AnimationCurve(new Keyframe(0, 0), new Keyframe(time, value)); }

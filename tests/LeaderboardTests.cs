@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The online leaderboard (J12) on the Play Games stand-in.</summary>
+/// <summary>The online leaderboard on the Play Games stand-in.</summary>
 public class LeaderboardTests : EngineTest
 {
     const string Board = "LEADERBOARD_ID_PLACEHOLDER";

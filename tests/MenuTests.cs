@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Languages (J9) and pause, quit and navigation (J11), driven as the player drives them.</summary>
+/// <summary>Languages and pause, quit and navigation, driven as the player drives them.</summary>
 public class MenuTests : EngineTest
 {
     static GUIElementGenerator GuiButton(GameObject parent, string text, int id)

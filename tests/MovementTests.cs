@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Bin movement (J13): keys, tilt or a finger, chosen by DisplacementAll.</summary>
+/// <summary>Bin movement: keys, tilt or a finger, chosen by DisplacementAll.</summary>
 public class MovementTests : EngineTest
 {
     GameObject bin;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Name-based sorting (J8): Score judges a waste by its name against the bin's name.</summary>
+/// <summary>Name-based sorting: Score judges a waste by its name against the bin's name.</summary>
 public class NameSortingTests : EngineTest
 {
     Score score;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Realm and level routing (J2).</summary>
+/// <summary>Realm and level routing.</summary>
 public class RoutingTests : EngineTest
 {
     static RealmParametersObject Green { get { return RealmParameters.instance.greenRealm; } }

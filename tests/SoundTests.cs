@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Sound and music (J10).</summary>
+/// <summary>Sound and music.</summary>
 public class SoundTests : EngineTest
 {
     static SoundManager Settings()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The bins' waste lists (J14) in the level scene.</summary>
+/// <summary>The bins' waste lists in the level scene.</summary>
 public class WasteListTests : EngineTest
 {
     [Fact]
