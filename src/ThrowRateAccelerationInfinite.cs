@@ -38,12 +38,12 @@ public class ThrowRateAccelerationInfinite : MonoBehaviour
 
         GameEvents.OnLevelPauseOrResume += delegate(bool paused) { this.paused = paused; };
 
-        GameEvents.OnComboPhase += OnSortWhenCombo;
-        GameEvents.OnBossPhase += OnSortWhenBoss;
-        GameEvents.OnBonusPhase += OnSortWhenBonus;
+        GameEvents.OnComboPhase += OnComboPhase;
+        GameEvents.OnBossPhase += OnBossPhase;
+        GameEvents.OnBonusPhase += OnBonusPhase;
     }
 
-    void OnSortWhenCombo()
+    void OnComboPhase()
     {
         if (levelPassed < accelerationLimit)
         {
@@ -56,7 +56,7 @@ public class ThrowRateAccelerationInfinite : MonoBehaviour
         generator.frequency = currentRate;
     }
 
-    void OnSortWhenBoss()
+    void OnBossPhase()
     {
         generator.frequency = currentRate * (1f - bossModifier);
         // Replaces any previous callback so only the next phase transition runs.
@@ -66,7 +66,7 @@ public class ThrowRateAccelerationInfinite : MonoBehaviour
         StartCoroutine(WaitForCompletePhase());
     }
 
-    void OnSortWhenBonus()
+    void OnBonusPhase()
     {
         FunctionToCall = null;
         FunctionToCall += GameEvents.ExecuteOnComboPhase;
