@@ -115,15 +115,11 @@ public class DisplacementTactile : MonoBehaviour {
     {
         // Searches back from the last written slot around the ring for the most recent non-zero
         // step, so a still finger right before release does not stop the glide.
-        int startIndex = memoryIndex;
-
-        for (int i = memoryIndex - 1; i != startIndex; i = (i + memoryLength - 1) % memoryLength)
+        for (int back = 1; back <= memoryLength; back++)
         {
-            if (i < 0) i += memoryLength;
+            int i = (memoryIndex - back + memoryLength) % memoryLength;
             if (memory[i] != 0) return memory[i];
         }
-
-        if (memory[startIndex] != 0) return memory[startIndex];
 
         // Zero means no movement was recorded.
         return 0;
